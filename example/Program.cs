@@ -97,13 +97,25 @@ public static class Program
         play.kidTexture = kidTextures;
         play.dirtItems = Enumerable.Range(0, 6).Select(i => Add<UITexture>("Dirt" + i, bath)).ToArray();
         play.mudItems = Enumerable.Range(0, 3).Select(i => Add<UITexture>("Mud" + i, bath)).ToArray();
-        play.tweezerOnScreen = Make("Tweezers", bath, false);
-        play.shampooOnScreen = Make("Shampoo", bath, false);
-        play.showerOnScreen = Make("Shower", bath, false);
+        play.shampooBubbles = Make("ShampooBubbles", bath, false);
+        play.bodyWashBubbles = Make("BodyWashBubbles", bath, false);
+        play.soapBubbles = Make("SoapBubbles", bath, false);
+
+        GameObject Tool(string name, GameObject bubbles)
+        {
+            BathTool tool = Add<BathTool>(name, bath);
+            tool.gameplay = play;
+            tool.bubbles = bubbles;
+            tool.gameObject.SetActive(false);
+            return tool.gameObject;
+        }
+        play.tweezerOnScreen = Tool("Tweezers", null);
+        play.shampooOnScreen = Tool("Shampoo", play.shampooBubbles);
+        play.showerOnScreen = Tool("Shower", null);
         Make("ShowerHead", play.showerOnScreen);
         Add<EllipsoidParticleEmitter>("Water", play.showerOnScreen);
-        play.bodyWashOnScreen = Make("BodyWash", bath, false);
-        play.soapOnScreen = Make("Soap", bath, false);
+        play.bodyWashOnScreen = Tool("BodyWash", play.bodyWashBubbles);
+        play.soapOnScreen = Tool("Soap", play.soapBubbles);
         play.toolGrid = Add<MyScrollViewVertical>("ToolGrid", bath).gameObject;
         play.gridItems = Enumerable.Range(0, 5).Select(i => Add<UITexture>("GridItem" + i, play.toolGrid).gameObject).ToArray();
         foreach (GameObject item in play.gridItems)
@@ -115,9 +127,6 @@ public static class Program
         play.gridGestures = Enumerable.Range(0, 5).Select(i => Make("Gesture" + i, bath, i == 0)).ToArray();
         play.progressBar = Add<UIProgressBar>("ProgressBar", bath);
         play.progressBar.gameObject.SetActive(false);
-        play.shampooBubbles = Make("ShampooBubbles", bath, false);
-        play.bodyWashBubbles = Make("BodyWashBubbles", bath, false);
-        play.soapBubbles = Make("SoapBubbles", bath, false);
         play.shampooStack = Make("ShampooStack", bath);
         play.bodyWashStack = Make("BodyWashStack", bath);
         play.nextButton = Make("Next", bath, false);

@@ -1,35 +1,9 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-// Each test plays the start's scene from an empty scene and cleared PlayerPrefs, through the commands of the start.
-public class ScreenTests
+public class ScreenTests : SceneTest
 {
-    public ScreenTests()
-    {
-        Engine.Reset();
-        PlayerPrefs.DeleteAll();
-        Program.BuildScene();
-        Engine.Run(1f);
-    }
-
-    // runs the commands and returns what they printed
-    public static string Play(params string[] lines)
-    {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try { foreach (string line in lines) Program.Command(line); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
-    }
-
-    public static string Panels() { return string.Join(" ", GameNavigationController.Instance.openPanels.Reverse().Select(p => p.name)); }
-
     static int HighlightedKid() { return Enumerable.Range(0, 4).Single(i => GameObject.Find(i.ToString()).GetComponent<UITexture>().depth == 4); }
 
     [Fact]
