@@ -149,6 +149,9 @@ public static class Program
         Prefab<PrivacyPolicyPanel>(GameState.PrivacyPolicy);
         Prefab<BasePanel>(GameState.Dressup);
         Prefab<BasePanel>(GameState.dailyBonusPopup);
+        WatchVideoPopup offer = Prefab<WatchVideoPopup>(GameState.WatchVideoPopUp);
+        offer.itemText = Add<UILabel>("ItemName", offer.gameObject);
+        offer.itemTexture = Add<UITexture>("ItemPicture", offer.gameObject);
         Prefab<TryLaterVideoPopup>(GameState.TryLaterVideoPopup);
         Prefab<StoreCongratzPopup>(GameState.StoreCongratzPopup).gameObject.AddComponent<TweenAlpha>();
     }

@@ -15,6 +15,9 @@ public class StorePanel : BasePanel {
 	void Awake()
     {
         categoriesList = new List<BaseItem>();
+        categoriesList.Add(Singleton<GameManager>.Instance.kidDictionary["1"]);
+        categoriesList.Add(Singleton<GameManager>.Instance.kidDictionary["2"]);
+        categoriesList.Add(Singleton<GameManager>.Instance.kidDictionary["3"]);
 	}
     void Start()
     {

@@ -11,8 +11,14 @@ public abstract class SceneTest
 {
     protected SceneTest()
     {
-        Engine.Reset();
         PlayerPrefs.DeleteAll();
+        NewScene();
+    }
+
+    // PlayerPrefs stay, as on the game's next run
+    protected static void NewScene()
+    {
+        Engine.Reset();
         Program.BuildScene();
         Engine.Run(1f);
     }
