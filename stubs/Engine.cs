@@ -26,18 +26,18 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original)
         {
             var copies = new Dictionary<Object, Object>();
+            Object Map(Object o) { return !(o is null) && copies.TryGetValue(o, out Object m) ? m : o; }
             GameObject copy = Copy(original, null, copies);
             foreach (Component c in copies.Values.OfType<Component>())
                 for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         object value = f.GetValue(c);
-                        if (value is Object o && copies.ContainsKey(o)) f.SetValue(c, copies[o]);
+                        if (value is Object o) f.SetValue(c, Map(o));
                         if (value is Object[] items)
                         {
                             var mapped = (Object[])items.Clone();
-                            for (int i = 0; i < mapped.Length; i++)
-                                if (!(mapped[i] is null) && copies.ContainsKey(mapped[i])) mapped[i] = copies[mapped[i]];
+                            for (int i = 0; i < mapped.Length; i++) mapped[i] = Map(mapped[i]);
                             f.SetValue(c, mapped);
                         }
                     }
