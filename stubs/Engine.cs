@@ -157,7 +157,6 @@ namespace UnityEngine
                 value?.children.Add(this);
             }
         }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
@@ -217,6 +216,8 @@ namespace UnityEngine
             foreach (GameObject o in objects.ToArray()) Object.Destroy(o);
             invokes.Clear();
             nextFrame.Clear();
+            awoken.Clear();
+            started.Clear();
             frame = 0;
             Time.time = 0;
             AudioListener.volume = 1;
