@@ -35,8 +35,7 @@ public class GameplayPanel : BasePanel {
         Singleton<SoundManager>.Instance.BGMSource.Play();
 
         //initialize selected character for gameplay.
-        kidObject.GetComponent<UITexture>().mainTexture = kidTexture[Singleton<GameManager>.Instance.selectedKid]
-;
+        kidObject.GetComponent<UITexture>().mainTexture = kidTexture[Singleton<GameManager>.Instance.selectedKid];
         
         //sending analytics screen on level start
         GoogleAnalytics.LogScreenView("Gameplay");
