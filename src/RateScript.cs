@@ -43,7 +43,7 @@ public class RateScript : BasePanel {
 
 	public void btnStarClicked (GameObject star) {
         Singleton<SoundManager>.Instance.PlayButtonClickSound();
-		int starNumber = int.Parse (star.gameObject.name);
+		int starNumber = int.Parse (star.name);
 		 
         Enable(starNumber);
         currentStars = starNumber;

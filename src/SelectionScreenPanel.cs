@@ -131,7 +131,6 @@ public class SelectionScreenPanel : BasePanel {
         if (!Singleton<GameManager>.Instance.kidDictionary[kid.name].isLocked)
         {
             Debug.Log("helo");
-            int index = int.Parse(kid.name);
             Singleton<GameManager>.Instance.selectedKid = selectedKidIndex;
             Invoke("DelayedSelection", 1.5f);
 
@@ -140,7 +139,7 @@ public class SelectionScreenPanel : BasePanel {
         {
             Singleton<InAppPurchases>.Instance.itemToUnlock = Singleton<GameManager>.Instance.kidDictionary[kid.name];
             Singleton<InAppPurchases>.Instance.itemToUnlockText = Singleton<GameManager>.Instance.kidDictionary[kid.name].itemName;
-            Singleton<InAppPurchases>.Instance.itemToUnlockTexture = kid.gameObject.GetComponent<UITexture>().mainTexture;
+            Singleton<InAppPurchases>.Instance.itemToUnlockTexture = kid.GetComponent<UITexture>().mainTexture;
 
             GameNavigationController.Instance.PushPanel(GameNavigationController.GameState.WatchVideoPopUp);
 
