@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 public class MainMenuPanel : BasePanel {
 
     public GameObject soundOn, soundOff;
-    private bool isPressed = true;
+    private bool isSoundOn = true;
 
 	// Use this for initialization
 	void Start () {
@@ -16,7 +16,7 @@ public class MainMenuPanel : BasePanel {
         {
             soundOff.SetActive(true);
             soundOn.SetActive(false);
-            isPressed = false;
+            isSoundOn = false;
         }
         else
         {
@@ -47,13 +47,13 @@ public class MainMenuPanel : BasePanel {
     }
 	//to switch between status 'sound on' and 'sound off'
 	public void SoundOnButtonPressed(){
-        if (isPressed == true)
+        if (isSoundOn == true)
         {
 
             AudioListener.volume = 0;
             soundOff.SetActive(true);
             soundOn.SetActive(false);
-            isPressed = false;
+            isSoundOn = false;
 
         }
         else
@@ -62,7 +62,7 @@ public class MainMenuPanel : BasePanel {
             Singleton<SoundManager>.Instance.PlayButtonClickSound();
             soundOn.SetActive(true);
             soundOff.SetActive(false);
-            isPressed = true;
+            isSoundOn = true;
 
         }
 	}
